@@ -18,8 +18,8 @@ namespace DepremsizHayat.Job.Job
 
         public Task Execute(IJobExecutionContext context)
         {
-            var canceledRequests = _userAnalyseRequestService.GetWaitingRequests();
-            foreach (var item in canceledRequests)
+            var waitingRequests = _userAnalyseRequestService.GetWaitingRequests();
+            foreach (var item in waitingRequests)
             {
                 if (DateTime.Now > item.CREATED_DATE.Value.AddDays(1))
                 {
